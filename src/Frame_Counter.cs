@@ -1,0 +1,47 @@
+[System.Serializable]
+public class Frame_Counter : UnityEngine.MonoBehaviour
+{
+	
+	public float updateInterval;
+	
+	private float accum;
+	
+	private int frames;
+	
+	private float timeleft;
+	
+	public Frame_Counter()
+	{
+		updateInterval = 0.5f;
+		accum = 0f;
+		frames = 0;
+	}
+	
+	public virtual void Start()
+	{
+		if (!(bool) (((UnityEngine.Component) this).guiText as UnityEngine.Object)) {
+			UnityEngine.MonoBehaviour.print("FramesPerSecond needs a GUIText component!");
+			((UnityEngine.Behaviour) this).enabled = false;
+			return;
+		}
+		timeleft = updateInterval;
+	}
+	
+	public virtual void Update()
+	{
+		timeleft -= UnityEngine.Time.deltaTime;
+		accum += UnityEngine.Time.timeScale / UnityEngine.Time.deltaTime;
+		frames = checked(frames + 1);
+		if (!(timeleft <= 0f)) {
+			return;
+		}
+		((UnityEngine.Component) this).guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (accum / (float) frames).ToString("f2"));
+		timeleft = updateInterval;
+		accum = 0f;
+		frames = 0;
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

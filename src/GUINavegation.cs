@@ -1,0 +1,37 @@
+[System.Serializable]
+public class GUINavegation : UnityEngine.MonoBehaviour
+{
+	
+	public GUINavegation()
+	{
+	}
+	
+	public virtual void OnGUI()
+	{
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 160), (float)0, (float)80, (float)20), "Game")) {
+			UnityEngine.Application.LoadLevel("Game");
+		}
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 80), (float)0, (float)80, (float)20), "Settings")) {
+			UnityEngine.Application.LoadLevel("Settings");
+		}
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2), (float)0, (float)80, (float)20), "Instructions")) {
+			UnityEngine.Application.LoadLevel("Instructions");
+		}
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 + 80), (float)0, (float)80, (float)20), "About")) {
+			UnityEngine.Application.LoadLevel("About");
+		}
+	}
+	
+	public virtual void OnApplicationQuit()
+	{
+		PlayerPrefsx.SetFloat("VolumeFX", GUISettingss.volumeFX);
+		PlayerPrefsx.SetFloat("VolumeBG", GUISettingss.volumeBG);
+		PlayerPrefsx.SetBool("ShowTable", GUISettingss.showTable);
+		PlayerPrefsx.SetInt("Level", GUISettingss.selectionLevel);
+		PlayerPrefsx.SetInt("TileSet", GUISettingss.selectionSet);
+	}
+	
+	public virtual void Main()
+	{
+	}
+}
