@@ -133,7 +133,10 @@ namespace UnityEngine
 				}
 			}
 			clicked = null;
-			foreach (MonoBehaviour behaviour in Behaviours())
+			// As in Unity's player, the behaviour made last is updated first.
+			List<MonoBehaviour> updated = Behaviours();
+			updated.Reverse();
+			foreach (MonoBehaviour behaviour in updated)
 			{
 				if (Live(behaviour) && started.Contains(behaviour))
 					Send(behaviour, "Update");
