@@ -10,7 +10,9 @@ public class BoardTests : GameTest
 		GUISettingss.selectionLevel = level;
 		GUISettingss.selectionSet = set;
 		Host.Boot("Game");
-		Host.Frame();
+		// A deal whose floors cannot be mixed loads the scene anew.
+		for (int frame = 0; frame < 10 && (frame == 0 || Tiles().Count == 0); frame++)
+			Host.Frame();
 	}
 
 	[Fact]

@@ -145,11 +145,17 @@ public abstract class GameTest : IDisposable
 		return (!Active(cell[0] - 1, cell[1], cell[2]) || !Active(cell[0] + 1, cell[1], cell[2])) && !Active(cell[0], cell[1], cell[2] + 1);
 	}
 
-	// Two free tiles of one face, as a player would pick them.
+	// Two free tiles of one face, as a player would pick them, once a blocked board is dealt anew.
 	protected static TileController[] FreePair()
 	{
-		return Tiles().Where(tile => Free(Cell(tile))).GroupBy(tile => Face(Cell(tile)))
-			.First(group => group.Count() > 1).Take(2).ToArray();
+		for (int frame = 0; frame < 150 && FreeTwins().Count == 0; frame++)
+			Host.Frame();
+		return FreeTwins()[0].Take(2).ToArray();
+	}
+
+	private static List<IGrouping<int, TileController>> FreeTwins()
+	{
+		return Tiles().Where(tile => Free(Cell(tile))).GroupBy(tile => Face(Cell(tile))).Where(group => group.Count() > 1).ToList();
 	}
 
 	// Leaves only the given cells on the board, each {row, column, floor, face}.
