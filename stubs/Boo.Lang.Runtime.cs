@@ -2,7 +2,6 @@
 // the members of RuntimeServices that src/ calls, with Boo's semantics.
 using System;
 using System.Collections;
-using System.Reflection;
 
 namespace Boo.Lang.Runtime
 {
@@ -71,19 +70,12 @@ namespace Boo.Lang.Runtime
 
 		public static object GetProperty(object target, string name)
 		{
-			PropertyInfo property = target.GetType().GetProperty(name);
-			if (property != null)
-				return property.GetValue(target);
-			return target.GetType().GetField(name).GetValue(target);
+			return target.GetType().GetProperty(name).GetValue(target);
 		}
 
 		public static object SetProperty(object target, string name, object value)
 		{
-			PropertyInfo property = target.GetType().GetProperty(name);
-			if (property != null)
-				property.SetValue(target, value);
-			else
-				target.GetType().GetField(name).SetValue(target, value);
+			target.GetType().GetProperty(name).SetValue(target, value);
 			return value;
 		}
 
