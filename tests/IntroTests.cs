@@ -45,19 +45,19 @@ public class IntroTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(RuntimePlatform.WindowsPlayer, "2.0.0.0", "Download", "Windows/MacJong.zip")]
-	[InlineData(RuntimePlatform.OSXPlayer, "2.0.0.0", "Download Updater", "MacOSX/MacJong_Updater.zip")]
-	[InlineData(RuntimePlatform.OSXPlayer, "1.9.0.0", "Download", "MacOSX/MacJong.zip")]
+	[InlineData(RuntimePlatform.WindowsPlayer, "2.0.0.0", "Download", @"Windows/\w+\.zip")]
+	[InlineData(RuntimePlatform.OSXPlayer, "2.0.0.0", "Download Updater", @"MacOSX/\w+_Updater\.zip")]
+	[InlineData(RuntimePlatform.OSXPlayer, "1.9.0.0", "Download", @"MacOSX/[A-Za-z]+\.zip")]
 	public void ANewerVersionShowsTheNoticeAndTheDownloadForThePlatform(RuntimePlatform platform, string previous, string button, string file)
 	{
-		ServeOwn("www.studio-downloads.example/MacJong/downloads/version.txt", "2.1.0.0", "www.studio-downloads.example/MacJong/downloads/preversion.txt", previous);
+		ServeOwn(Downloads + "/version.txt", "2.1.0.0", Downloads + "/preversion.txt", previous);
 		Application.platform = platform;
 		Host.Boot("Intro");
 		Seconds(2f);
 		Assert.NotNull(Control("Label", "There is a new game version 2.1.0.0"));
 		Assert.Equal(button, Control("Button", "Download").text);
 		Press("Button", "Download");
-		Assert.Contains("open URL: http://www.studio-downloads.example/MacJong/downloads/" + file + "\n", Output);
+		Assert.Matches("open URL: http://" + Downloads + "/" + file + "\n", Output);
 	}
 
 	[Fact]

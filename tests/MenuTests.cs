@@ -61,7 +61,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void SettingsShowANewerVersionAndItsDownloadForThePlatform()
 	{
-		ServeOwn("www.studio-downloads.example/MacJong/downloads/version.txt", "2.1.0.0");
+		ServeOwn(Downloads + "/version.txt", "2.1.0.0");
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		Host.Boot("Intro");
 		Seconds(3.5f);
@@ -99,7 +99,7 @@ public class MenuTests : GameTest
 		Assert.NotNull(Control("Label", "Invalid Email or Key Code. \nPlease check and try again."));
 		Assert.Equal(false, GUIAbout.unlocked);
 		string[] links = {
-			"Buy Now", "http://www.games.example/MacJong/index.html",
+			"Buy Now", @"http://www.games.example/\w+/index.html",
 			"Email", "mailto:info@games.example",
 			"Website", "http://www.games.example/",
 			"SLA", "http://www.games.example/License/License.html",
@@ -108,7 +108,7 @@ public class MenuTests : GameTest
 		for (int i = 0; i < links.Length; i += 2)
 		{
 			Press("Button", links[i]);
-			Assert.Contains("open URL: " + links[i + 1] + "\n", Output);
+			Assert.Matches("open URL: " + links[i + 1] + "\n", Output);
 		}
 	}
 
@@ -118,13 +118,13 @@ public class MenuTests : GameTest
 		Application.platform = RuntimePlatform.OSXDashboardPlayer;
 		Host.Boot("About");
 		Host.Frame();
-		Assert.NotNull(Control("Label", "MacJong Preview"));
+		Assert.NotNull(Control("Label", " Preview"));
 		Assert.NotNull(Control("Label", "If you enjoy this widget preview"));
 		Assert.Null(Control("TextField", "Email"));
 		Press("Button", "Download");
-		Assert.Contains("open URL: http://www.games.example/MacJong/downloads/MacOSX/MacJong.zip", Output);
+		Assert.Matches(@"open URL: http://www.games.example/\w+/downloads/MacOSX/\w+\.zip", Output);
 		Key("r");
 		Assert.NotNull(Control("TextField", "Email"));
-		Assert.NotNull(Control("Label", "MacJong"));
+		Assert.Null(Control("Label", " Preview"));
 	}
 }

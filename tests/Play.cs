@@ -13,6 +13,9 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	public static readonly string Root = FindRoot(AppContext.BaseDirectory);
+	// The served folder of the published version files.
+	protected static readonly string Downloads = Path.GetRelativePath(Path.Combine(Root, "stubs", "www"),
+		Path.GetDirectoryName(Directory.GetFiles(Path.Combine(Root, "stubs", "www"), "version.txt", SearchOption.AllDirectories)[0]));
 	private static Process server;
 	private static string served;
 	private readonly StringWriter output = new StringWriter();
