@@ -408,7 +408,8 @@ namespace UnityEngine
 		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount)
 		{
 			string input = Host.Draw("SelectionGrid", position, texts[selected] + " of " + string.Join(", ", texts));
-			return input != null && System.Array.IndexOf(texts, input) >= 0 ? System.Array.IndexOf(texts, input) : selected;
+			int chosen = input == null ? -1 : System.Array.IndexOf(texts, input);
+			return chosen >= 0 ? chosen : selected;
 		}
 
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)

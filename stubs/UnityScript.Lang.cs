@@ -65,6 +65,7 @@ namespace UnityScript.Lang
 		public static object Invoke(object target, string name, object[] args, Type scriptBase)
 		{
 			Type type = target as Type;
+			object receiver = type == null ? target : null;
 			BindingFlags flags = BindingFlags.Public | (type != null ? BindingFlags.Static : BindingFlags.Instance);
 			if (type == null)
 				type = target.GetType();
@@ -75,14 +76,14 @@ namespace UnityScript.Lang
 				if (method.Name != name || parameters.Length < args.Length || !Fits(parameters, args))
 					continue;
 				if (parameters.Length == args.Length)
-					return method.Invoke(target is Type ? null : target, args);
+					return method.Invoke(receiver, args);
 				optional = optional ?? method;
 			}
 			ParameterInfo[] all = optional.GetParameters();
 			object[] filled = new object[all.Length];
 			for (int i = 0; i < all.Length; i++)
 				filled[i] = i < args.Length ? args[i] : all[i].DefaultValue;
-			return optional.Invoke(target is Type ? null : target, filled);
+			return optional.Invoke(receiver, filled);
 		}
 
 		public static void PropagateValueTypeChanges(ValueTypeChange[] changes)

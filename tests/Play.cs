@@ -13,9 +13,9 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	public static readonly string Root = FindRoot(AppContext.BaseDirectory);
+	private static readonly string Www = Path.Combine(Root, "stubs", "www");
 	// The served folder of the published version files.
-	protected static readonly string Downloads = Path.GetRelativePath(Path.Combine(Root, "stubs", "www"),
-		Path.GetDirectoryName(Directory.GetFiles(Path.Combine(Root, "stubs", "www"), "version.txt", SearchOption.AllDirectories)[0]));
+	protected static readonly string Downloads = Path.GetRelativePath(Www, Path.GetDirectoryName(Directory.GetFiles(Www, "version.txt", SearchOption.AllDirectories)[0]));
 	private static Process server;
 	private static string served;
 	private readonly StringWriter output = new StringWriter();
@@ -36,7 +36,7 @@ public abstract class GameTest : IDisposable
 		GUISettingss.selectionLevel = 0;
 		GUISettingss.selectionSet = 0;
 		PlayerPrefsx.loaded = true;
-		Serve(Path.Combine(Root, "stubs", "www"));
+		Serve(Www);
 		Console.SetOut(output);
 	}
 
@@ -54,9 +54,9 @@ public abstract class GameTest : IDisposable
 	protected static void ServeOwn(params string[] pathsAndContents)
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "www-" + Guid.NewGuid());
-		foreach (string file in Directory.GetFiles(Path.Combine(Root, "stubs", "www"), "*", SearchOption.AllDirectories))
+		foreach (string file in Directory.GetFiles(Www, "*", SearchOption.AllDirectories))
 		{
-			string copy = Path.Combine(folder, Path.GetRelativePath(Path.Combine(Root, "stubs", "www"), file));
+			string copy = Path.Combine(folder, Path.GetRelativePath(Www, file));
 			Directory.CreateDirectory(Path.GetDirectoryName(copy));
 			File.Copy(file, copy);
 		}
