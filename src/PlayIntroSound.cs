@@ -30,16 +30,16 @@ public class GUISettingss : UnityEngine.MonoBehaviour {
 			}
 			if (UnityEngine.GUI.Button(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 75)), (System.Int32) (UnityEngine.Screen.height - 50), ((System.Single)(ushort) 150), ((System.Single)(ushort) 20)), (System.String) (((System.String) @"Download") + ((System.String) baksuffix)))) {
 				if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXDashboardPlayer) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/Gems/downloads/MacWidget/Gems.wdgt.zip");
+					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/Widget/MacJong.wdgt.zip");
 				}
 				if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer) && object.Equals(PlayIntroSound.gameversion, PlayIntroSound.previousversion)) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/Gems/downloads/MacOSX/Gems_Updater.zip");
+					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/MacOSX/MacJong_Updater.zip");
 				}
 				if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer) && !object.Equals(PlayIntroSound.gameversion, PlayIntroSound.previousversion)) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/Gems/downloads/MacOSX/Gems.zip");
+					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/MacOSX/MacJong.zip");
 				}
 				if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsPlayer) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/Gems/downloads/Windows/Gems.zip");
+					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/Windows/MacJong.zip");
 				}
 			}
 		}

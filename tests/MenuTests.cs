@@ -69,7 +69,7 @@ public class MenuTests : GameTest
 		Host.Frame();
 		Assert.NotNull(Control("Label", "There is a new game version 2.1.0.0"));
 		Press("Button", "Download");
-		Assert.Matches("open URL: http://www.studio-downloads.example/.*/downloads/Windows/.*\\.zip", Output);
+		Assert.Matches("open URL: http://" + Downloads + @"/Windows/\w+\.zip\n", Output);
 	}
 
 	[Fact]
