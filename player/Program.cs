@@ -35,6 +35,7 @@ public static class Program
 	{
 		int number = 0;
 		float seconds = 0;
+		GameObject target = null;
 		if (words[0] == "wait" && (words.Length == 1 || float.TryParse(words[1], out seconds)))
 		{
 			for (int frame = 0; frame == 0 || frame < Math.Round(seconds / Host.step); frame++)
@@ -42,8 +43,8 @@ public static class Program
 		}
 		else if (words[0] == "show" && words.Length == 1)
 			Show();
-		else if (words[0] == "click" && words.Length == 2 && int.TryParse(words[1], out number) && Find(number) != null)
-			Host.Click(Find(number));
+		else if (words[0] == "click" && words.Length == 2 && int.TryParse(words[1], out number) && (target = Find(number)) != null)
+			Host.Click(target);
 		else if (words[0] == "key" && words.Length == 2)
 			Host.Key(words[1]);
 		else if (words[0] == "press" && words.Length >= 2 && int.TryParse(words[1], out number))

@@ -9,7 +9,7 @@ namespace Boo.Lang.Runtime
 	{
 		public static int NormalizeArrayIndex(System.Array target, int index)
 		{
-			return index < 0 ? index + target.Length : index;
+			return Index(target, index);
 		}
 
 		public static bool ToBool(object value)
