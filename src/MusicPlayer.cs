@@ -40,23 +40,22 @@ public class MusicPlayer : MonoBehaviour
 		WWW listRequest = new WWW("http://media.example/audio/macjongurl.txt");
 		yield return listRequest;
 		if (listRequest.error == null)
-			baseUrl = listRequest.data;	
+			baseUrl = listRequest.data.Trim();	
 		WWW songsRequest = new WWW("http://media.example/audio/macjongsongs.txt");
 		yield return songsRequest;
 		if (songsRequest.error == null)
 			songListText = songsRequest.data;
 		if (songListText != "") {
-			string[] songLines=songListText.Split("\n"[0]);
-			// Draws random lines until one is not in playedSongs; this terminates only because the
-			// list is cleared once every line has been played, and a duplicate line in the list
-			// can still make it loop.
+			string[] songLines=songListText.Split("\n"[0], System.StringSplitOptions.RemoveEmptyEntries);
+			// Draws random lines until one is not in playedSongs; this terminates because the list
+			// is cleared once every distinct line has been played.
 			while(played(chosenSong=songLines[Random.Range(0,songLines.Length)]))
 			{
 			}
 			playedSongs.Add(chosenSong);
-			// Resetting when all lines are used lets songs repeat only after the whole list has
-			// played once.
-			if (playedSongs.length == songLines.Length)
+			// Resetting when all distinct lines are used lets songs repeat only after the whole list
+			// has played once.
+			if (playedSongs.length == new System.Collections.Generic.HashSet<string>(songLines).Count)
 				playedSongs.Clear();
 			// Each line must hold at least name, artist and duration in seconds separated by
 			// commas, or the indexing and int.Parse below throw.

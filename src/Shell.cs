@@ -29,10 +29,13 @@ public class Shell : MonoBehaviour
 		Process proc = shellp(filename, arguments);
 		StreamReader stdOut = proc.StandardOutput;
 						
-		// Only standard output is returned; error output is redirected but never read.
+		// Only standard output is returned; error output is read in the background and dropped, so
+		// a child that fills the error pipe does not block.
+		proc.BeginErrorReadLine();
 		string ret = stdOut.ReadToEnd();
 		
 		proc.WaitForExit();
+		proc.Close();
 		
 		return ret;	
 	}

@@ -31,6 +31,16 @@ public class MusicTests : GameTest
 	}
 
 	[Fact]
+	public void ServedFilesEndingWithANewlineStillPlayTheirSongs()
+	{
+		ServeOwn("media.example/audio/macjongurl.txt", "http://media.example/audio/songs/\n", "media.example/audio/macjongsongs.txt", "A,One,1\n", "media.example/audio/songs/A.ogg", "");
+		Host.Boot("Game");
+		Seconds(10f);
+		Assert.True(Regex.Matches(Output, @"sound: A\.ogg").Count >= 2);
+		Assert.DoesNotContain("error", Output);
+	}
+
+	[Fact]
 	public void AtMusicVolumeZeroNoSongIsFetched()
 	{
 		GUISettingss.volumeBG = 0f;
