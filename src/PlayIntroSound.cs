@@ -11,35 +11,35 @@ public class GUISettingss : UnityEngine.MonoBehaviour {
 	public static int selectionLevel = 0;
 	public static int selectionSet = 0;
 	public void OnGUI() {
-		UnityEngine.GUI.Label(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 200)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 100)), ((System.Single)(ushort) 0x96), ((System.Single)(ushort)0x14)), (System.String) @"Game Difficulty");
-		selectionLevel = (UnityEngine.GUI.SelectionGrid(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 200)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 70)), ((System.Single)(ushort)0x64), ((System.Single)(ushort)0x4b)), (System.Int32) selectionLevel, GameLevel, 1));
-		UnityEngine.GUI.Label(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 75)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 100)), ((System.Single)(ushort) 0x96), ((System.Single)(ushort)0x14)), (System.String) @"Sounds Volume");
-		UnityEngine.GUI.Label(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 75)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 85)), ((System.Single)(ushort) 0x96), ((System.Single)(ushort)0x14)), (System.String) @"_________________________");
-		volumeFX = (UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 75)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 75)), ((System.Single)(ushort) 0x96), ((System.Single)(ushort) 0xf)), ((System.Single) volumeFX), ((System.Single) 0F), ((System.Single) 1F)));
-		UnityEngine.GUI.Label(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 75)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 50)), ((System.Single)(ushort) 0x96), ((System.Single)(ushort)0x14)), (System.String) @"Music Volume");
-		UnityEngine.GUI.Label(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 75)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 35)), ((System.Single)(ushort) 0x96), ((System.Single)(ushort)0x14)), (System.String) @"_________________________");
-		volumeBG = (UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 75)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 25)), ((System.Single)(ushort) 0x96), ((System.Single)(ushort) 0xf)), ((System.Single) volumeBG), ((System.Single) 0F), ((System.Single) 1F)));
-		showTable = UnityEngine.GUI.Toggle(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 75)), (((System.Int32) (UnityEngine.Screen.height / 2)) + ((System.Int32) 10)), ((System.Single)(ushort) 0xaa), ((System.Single)(ushort)0x14)), showTable, (System.String) @"Show Table");
-		UnityEngine.GUI.Label(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) + ((System.Int32) 100)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 100)), ((System.Single)(ushort) 0x96), ((System.Single)(ushort)0x14)), (System.String) @"Tiles Set");
-		selectionSet = (UnityEngine.GUI.SelectionGrid(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) + ((System.Int32) 100)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 70)), ((System.Single)(ushort)0x64), ((System.Single)(ushort) 125)), (System.Int32) selectionSet, SetsNames, 1));
+		UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 200, UnityEngine.Screen.height / 2 - 100, 150, 20), @"Game Difficulty");
+		selectionLevel = UnityEngine.GUI.SelectionGrid(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 200, UnityEngine.Screen.height / 2 - 70, 100, 75), selectionLevel, GameLevel, 1);
+		UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height / 2 - 100, 150, 20), @"Sounds Volume");
+		UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height / 2 - 85, 150, 20), @"_________________________");
+		volumeFX = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height / 2 - 75, 150, 15), volumeFX, 0F, 1F);
+		UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height / 2 - 50, 150, 20), @"Music Volume");
+		UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height / 2 - 35, 150, 20), @"_________________________");
+		volumeBG = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height / 2 - 25, 150, 15), volumeBG, 0F, 1F);
+		showTable = UnityEngine.GUI.Toggle(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height / 2 + 10, 170, 20), showTable, @"Show Table");
+		UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + 100, UnityEngine.Screen.height / 2 - 100, 150, 20), @"Tiles Set");
+		selectionSet = UnityEngine.GUI.SelectionGrid(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + 100, UnityEngine.Screen.height / 2 - 70, 100, 125), selectionSet, SetsNames, 1);
 		if (!object.Equals(PlayIntroSound.publishedversion, PlayIntroSound.gameversion)) {
-			UnityEngine.GUI.Label(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 100)), (System.Int32) (UnityEngine.Screen.height - 80), ((System.Single)(ushort) 350), ((System.Single)(ushort) 50)), (System.String) (((System.String) @"There is a new game version ") + PlayIntroSound.publishedversion));
-			System.String baksuffix = (System.String) @"";
+			UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 100, UnityEngine.Screen.height - 80, 350, 50), @"There is a new game version " + PlayIntroSound.publishedversion);
+			System.String downloadSuffix = @"";
 			if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer) && object.Equals(PlayIntroSound.gameversion, PlayIntroSound.previousversion)) {
-				baksuffix = (System.String) @" Updater";
+				downloadSuffix = @" Updater";
 			}
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 75)), (System.Int32) (UnityEngine.Screen.height - 50), ((System.Single)(ushort) 150), ((System.Single)(ushort) 20)), (System.String) (((System.String) @"Download") + ((System.String) baksuffix)))) {
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height - 50, 150, 20), @"Download" + downloadSuffix)) {
 				if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXDashboardPlayer) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/Widget/MacJong.wdgt.zip");
+					UnityEngine.Application.OpenURL(@"http://www.studio-downloads.example/MacJong/downloads/Widget/MacJong.wdgt.zip");
 				}
 				if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer) && object.Equals(PlayIntroSound.gameversion, PlayIntroSound.previousversion)) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/MacOSX/MacJong_Updater.zip");
+					UnityEngine.Application.OpenURL(@"http://www.studio-downloads.example/MacJong/downloads/MacOSX/MacJong_Updater.zip");
 				}
 				if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer) && !object.Equals(PlayIntroSound.gameversion, PlayIntroSound.previousversion)) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/MacOSX/MacJong.zip");
+					UnityEngine.Application.OpenURL(@"http://www.studio-downloads.example/MacJong/downloads/MacOSX/MacJong.zip");
 				}
 				if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsPlayer) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/Windows/MacJong.zip");
+					UnityEngine.Application.OpenURL(@"http://www.studio-downloads.example/MacJong/downloads/Windows/MacJong.zip");
 				}
 			}
 		}
@@ -50,7 +50,7 @@ public class GUISettingss : UnityEngine.MonoBehaviour {
 [Serializable]
 public class PlayIntroSound : UnityEngine.MonoBehaviour {
 	public UnityEngine.GUIStyle CustomText;
-	public System.String messageString = (System.String) @"";
+	public System.String messageString = @"";
 	public System.Object theresult;
 	public System.Object theemail;
 	public static System.Object thecode;
@@ -60,9 +60,8 @@ public class PlayIntroSound : UnityEngine.MonoBehaviour {
 	public static System.Object previousversion;
 	public System.Boolean allchecks;
 	public void Start() {
-		PlayIntroSound self_ = (PlayIntroSound)this;
-		allchecks = (System.Boolean) false;
-		self_.StartCoroutine_Auto(self_.InitializeGame());
+		allchecks = false;
+		StartCoroutine_Auto(InitializeGame());
 	}
 	public System.Collections.IEnumerator InitializeGame() {
 		if (!MyVideoTexture.isPlaying) {
@@ -71,7 +70,7 @@ public class PlayIntroSound : UnityEngine.MonoBehaviour {
 		}
 		GUIAbout.coincharged = false;
 		gameversion = @"2.0.0.0";
-		GUIAbout.gameversion = (System.String) gameversion;
+		GUIAbout.gameversion = gameversion;
 		publishedversion = @"2.0.0.0";
 		theemail = @"";
 		thecode = @"";
@@ -245,27 +244,26 @@ public class PlayIntroSound : UnityEngine.MonoBehaviour {
 		}
 	}
 	public void OnGUI() {
-		UnityEngine.GUI.Box(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 300)), (((System.Int32) (UnityEngine.Screen.height / 2)) - ((System.Int32) 200)), ((System.Single)(ushort) 600), ((System.Single)(ushort) 400)), (UnityEngine.Texture) MyVideoTexture);
-		UnityEngine.GUI.Label(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 100)), (((System.Int32) (UnityEngine.Screen.height / 2)) + ((System.Int32) 150)), ((System.Single)(ushort) 0x15e), ((System.Single)(ushort)0x32)), messageString);
+		UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 300, UnityEngine.Screen.height / 2 - 200, 600, 400), MyVideoTexture);
+		UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 100, UnityEngine.Screen.height / 2 + 150, 350, 50), messageString);
 		if (!object.Equals(publishedversion, gameversion)) {
-			UnityEngine.GUI.Label(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 100)), (System.Int32) (UnityEngine.Screen.height - 80), ((System.Single)(ushort) 350), ((System.Single)(ushort) 50)), (System.String) (((System.String) @"There is a new game version ") + publishedversion));
-			System.String baksuffix = (System.String) @"";
+			UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 100, UnityEngine.Screen.height - 80, 350, 50), @"There is a new game version " + publishedversion);
+			System.String downloadSuffix = @"";
 			if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer) && object.Equals(gameversion, previousversion)) {
-				baksuffix = (System.String) @" Updater";
+				downloadSuffix = @" Updater";
 			}
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((((System.Int32) (UnityEngine.Screen.width / 2)) - ((System.Int32) 75)), (System.Int32) (UnityEngine.Screen.height - 50), ((System.Single)(ushort) 150), ((System.Single)(ushort) 20)), (System.String) (((System.String) @"Download") + ((System.String) baksuffix)))) {
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height - 50, 150, 20), @"Download" + downloadSuffix)) {
 				if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXDashboardPlayer) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/Widget/MacJong.wdgt.zip");
+					UnityEngine.Application.OpenURL(@"http://www.studio-downloads.example/MacJong/downloads/Widget/MacJong.wdgt.zip");
 				}
 				if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer) && object.Equals(gameversion, previousversion)) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/MacOSX/MacJong_Updater.zip");
+					UnityEngine.Application.OpenURL(@"http://www.studio-downloads.example/MacJong/downloads/MacOSX/MacJong_Updater.zip");
 				}
-				if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer) && !object.Equals(gameversion, previousversion)
-					) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/MacOSX/MacJong.zip");
+				if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer) && !object.Equals(gameversion, previousversion)) {
+					UnityEngine.Application.OpenURL(@"http://www.studio-downloads.example/MacJong/downloads/MacOSX/MacJong.zip");
 				}
 				if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsPlayer) {
-					UnityEngine.Application.OpenURL((System.String) @"http://www.studio-downloads.example/MacJong/downloads/Windows/MacJong.zip");
+					UnityEngine.Application.OpenURL(@"http://www.studio-downloads.example/MacJong/downloads/Windows/MacJong.zip");
 				}
 			}
 		}
