@@ -19,9 +19,9 @@ public class Frame_Counter : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		if (!(bool) (((UnityEngine.Component) this).guiText as UnityEngine.Object)) {
+		if (!guiText) {
 			UnityEngine.MonoBehaviour.print("FramesPerSecond needs a GUIText component!");
-			((UnityEngine.Behaviour) this).enabled = false;
+			enabled = false;
 			return;
 		}
 		timeleft = updateInterval;
@@ -35,7 +35,7 @@ public class Frame_Counter : UnityEngine.MonoBehaviour
 		if (!(timeleft <= 0f)) {
 			return;
 		}
-		((UnityEngine.Component) this).guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (accum / (float) frames).ToString("f2"));
+		guiText.text = (accum / frames).ToString("f2");
 		timeleft = updateInterval;
 		accum = 0f;
 		frames = 0;

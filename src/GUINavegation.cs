@@ -8,16 +8,16 @@ public class GUINavegation : UnityEngine.MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 160), (float)0, (float)80, (float)20), "Game")) {
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 160, 0, 80, 20), "Game")) {
 			UnityEngine.Application.LoadLevel("Game");
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 80), (float)0, (float)80, (float)20), "Settings")) {
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 80, 0, 80, 20), "Settings")) {
 			UnityEngine.Application.LoadLevel("Settings");
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2), (float)0, (float)80, (float)20), "Instructions")) {
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2, 0, 80, 20), "Instructions")) {
 			UnityEngine.Application.LoadLevel("Instructions");
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 + 80), (float)0, (float)80, (float)20), "About")) {
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + 80, 0, 80, 20), "About")) {
 			UnityEngine.Application.LoadLevel("About");
 		}
 	}
