@@ -75,7 +75,7 @@ public class CreateTiles : MonoBehaviour
 	public void Start()
 	{
 		hinted = false;
-		((Behaviour) myhalo).enabled = false;
+		myhalo.enabled = false;
 		reshuffle = false;
 		shuffle = false;
 		GUIAbout.coincharged = false;
@@ -145,7 +145,7 @@ public class CreateTiles : MonoBehaviour
 			BoolArray[7][4] = false;
 			BoolArray[8][3] = false;
 		}
-		// The search starts on a corner already cut at line 122, so the while loop always draws a
+		// The search starts on a corner already cut above, so the while loop always draws a
 		// fresh random cell before each hole. It never cuts the same cell twice.
 		int holeRow = checked(tilerange * 2 - 1);
 		int holeColumn = checked(tilerange - 1);
@@ -274,16 +274,15 @@ public class CreateTiles : MonoBehaviour
 		// Faces are dealt only after the whole layout is final. ShuffleTiles reads ActiveArray to
 		// decide how many pairs each floor gets.
 		ShuffleTiles();
-		((Component) this).audio.clip = intro;
-		((Component) this).audio.volume = GUISettingss.volumeFX;
-		((Component) this).audio.Play();
+		audio.clip = intro;
+		audio.volume = GUISettingss.volumeFX;
+		audio.Play();
 		table = GameObject.Find("Board");
-		Material material = Fondos[RuntimeServices.NormalizeArrayIndex(Fondos, GUISettingss.selectionSet)];
-		object obj = RuntimeServices.GetProperty(table, "renderer");
-		RuntimeServices.SetProperty(obj, "material", material);
+		object tableRenderer = RuntimeServices.GetProperty(table, "renderer");
+		RuntimeServices.SetProperty(tableRenderer, "material", Fondos[RuntimeServices.NormalizeArrayIndex(Fondos, GUISettingss.selectionSet)]);
 		UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]
 		{
-			new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(table, "renderer", obj)
+			new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(table, "renderer", tableRenderer)
 		});
 		if (!GUISettingss.showTable)
 		{
@@ -323,11 +322,11 @@ public class CreateTiles : MonoBehaviour
 
 	public void Update()
 	{
-		// checkgame is raised by ShuffleTiles and, presumably, elsewhere after a move. It runs the
-		// cleared/blocked check once and then lowers the flag.
+		// checkgame is raised by ShuffleTiles and by TileController after each click on a free
+		// tile. It runs the cleared/blocked check once and then lowers the flag.
 		if (checkgame)
 		{
-			((Behaviour) myhalo).enabled = false;
+			myhalo.enabled = false;
 			hinted = false;
 			int activeCount = 0;
 			Array freeTiles = new Array();
@@ -364,9 +363,9 @@ public class CreateTiles : MonoBehaviour
 			// No active cell left on any floor means the board is cleared.
 			if (activeCount == 0)
 			{
-				((Component) this).audio.clip = ending;
-				((Component) this).audio.volume = GUISettingss.volumeFX;
-				((Component) this).audio.Play();
+				audio.clip = ending;
+				audio.volume = GUISettingss.volumeFX;
+				audio.Play();
 				cleared.active = true;
 			}
 			else
@@ -389,9 +388,9 @@ public class CreateTiles : MonoBehaviour
 				}
 				if (!hasPair)
 				{
-					((Component) this).audio.clip = ending;
-					((Component) this).audio.volume = GUISettingss.volumeFX;
-					((Component) this).audio.Play();
+					audio.clip = ending;
+					audio.volume = GUISettingss.volumeFX;
+					audio.Play();
 					blocked.active = true;
 					StartCoroutine_Auto(ReShuffleTiles());
 				}
@@ -458,8 +457,8 @@ public class CreateTiles : MonoBehaviour
 			// off.
 			if (hintRow != 0 || hintColumn != 0 || hintFloor != 0)
 			{
-				((Component) myhalo).transform.position = new Vector3((float)hintRow * 2.15f, (float)hintFloor + 0.5f, (float)hintColumn * 3.08f);
-				((Behaviour) myhalo).enabled = true;
+				myhalo.transform.position = new Vector3(hintRow * 2.15f, hintFloor + 0.5f, hintColumn * 3.08f);
+				myhalo.enabled = true;
 				hinted = true;
 			}
 		}
@@ -471,7 +470,7 @@ public class CreateTiles : MonoBehaviour
 		// between 0 and 2.
 		float phase = Time.time * 0.5f;
 		phase -= Mathf.Floor(phase);
-		float pulse = Mathf.Sin(phase * 2f * 3.14159274f);
+		float pulse = Mathf.Sin(phase * 2f * Mathf.PI);
 		myhalo.intensity = pulse + 1f;
 	}
 
@@ -580,8 +579,8 @@ public class CreateTiles : MonoBehaviour
 				}
 				valid = true;
 				attempts = checked(attempts + 1);
-				// The pair bound is computed with boxed division. For 7 cells, 7/2 gives 3 pairs
-				// if the division is integral.
+				// The pair bound is computed with boxed division, which divides integers as
+				// integers: for 7 cells, 7/2 gives 3 pairs.
 				for (int pair = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", pair, RuntimeServices.InvokeBinaryOperator("op_Division", floorCounts[level], 2))); pair = checked(pair + 1))
 				{
 					int pickRow = UnityEngine.Random.Range(0, 20);
@@ -916,31 +915,30 @@ public class CreateTiles : MonoBehaviour
 					}
 					if (RuntimeServices.ToBool(RuntimeServices.GetSlice(ActiveArray[RuntimeServices.NormalizeArrayIndex(ActiveArray, row)][column], string.Empty, new object[] { floor })))
 					{
-						GameObject gameObject = null;
 						// The grid spacing of 2.15 by 3.08 per cell and 1 unit per floor must
 						// match the hint halo position in Update.
-						gameObject = (GameObject) UnityEngine.Object.Instantiate(Tile, new Vector3((float)row * 2.15f, (float)floor, (float)column * 3.08f), Tile.transform.rotation);
+						GameObject newTile = (GameObject) UnityEngine.Object.Instantiate(Tile, new Vector3(row * 2.15f, floor, column * 3.08f), Tile.transform.rotation);
 						if (GUISettingss.selectionSet == 0)
 						{
 							// A face n uses material n - 1, so each material set must hold at
 							// least 48 entries.
-							gameObject.renderer.material = Materials[RuntimeServices.NormalizeArrayIndex(Materials, RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(NumsArray[RuntimeServices.NormalizeArrayIndex(NumsArray, row)][column], string.Empty, new object[] { floor }), 1)))];
+							newTile.renderer.material = Materials[RuntimeServices.NormalizeArrayIndex(Materials, RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(NumsArray[RuntimeServices.NormalizeArrayIndex(NumsArray, row)][column], string.Empty, new object[] { floor }), 1)))];
 						}
 						if (GUISettingss.selectionSet == 1)
 						{
-							gameObject.renderer.material = Materials2[RuntimeServices.NormalizeArrayIndex(Materials2, RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(NumsArray[RuntimeServices.NormalizeArrayIndex(NumsArray, row)][column], string.Empty, new object[] { floor }), 1)))];
+							newTile.renderer.material = Materials2[RuntimeServices.NormalizeArrayIndex(Materials2, RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(NumsArray[RuntimeServices.NormalizeArrayIndex(NumsArray, row)][column], string.Empty, new object[] { floor }), 1)))];
 						}
 						if (GUISettingss.selectionSet == 2)
 						{
-							gameObject.renderer.material = Materials3[RuntimeServices.NormalizeArrayIndex(Materials3, RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(NumsArray[RuntimeServices.NormalizeArrayIndex(NumsArray, row)][column], string.Empty, new object[] { floor }), 1)))];
+							newTile.renderer.material = Materials3[RuntimeServices.NormalizeArrayIndex(Materials3, RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(NumsArray[RuntimeServices.NormalizeArrayIndex(NumsArray, row)][column], string.Empty, new object[] { floor }), 1)))];
 						}
 						if (GUISettingss.selectionSet == 3)
 						{
-							gameObject.renderer.material = Materials4[RuntimeServices.NormalizeArrayIndex(Materials4, RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(NumsArray[RuntimeServices.NormalizeArrayIndex(NumsArray, row)][column], string.Empty, new object[] { floor }), 1)))];
+							newTile.renderer.material = Materials4[RuntimeServices.NormalizeArrayIndex(Materials4, RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(NumsArray[RuntimeServices.NormalizeArrayIndex(NumsArray, row)][column], string.Empty, new object[] { floor }), 1)))];
 						}
 						if (GUISettingss.selectionSet == 4)
 						{
-							gameObject.renderer.material = Materials5[RuntimeServices.NormalizeArrayIndex(Materials5, RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(NumsArray[RuntimeServices.NormalizeArrayIndex(NumsArray, row)][column], string.Empty, new object[] { floor }), 1)))];
+							newTile.renderer.material = Materials5[RuntimeServices.NormalizeArrayIndex(Materials5, RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetSlice(NumsArray[RuntimeServices.NormalizeArrayIndex(NumsArray, row)][column], string.Empty, new object[] { floor }), 1)))];
 						}
 					}
 					column++;

@@ -466,6 +466,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float PI = (float)Math.PI;
+
 		public static float Round(float f)
 		{
 			return (float)Math.Round(f);
