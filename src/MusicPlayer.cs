@@ -19,15 +19,15 @@ public class MusicPlayer : MonoBehaviour
 			StartCoroutine(PlaySongs());
 	}
 
-	public bool played(object songnumber)
+	public bool played(object songLine)
 	{
-		bool bra = false;
+		bool found = false;
 		for(int i=0;i<playedSongs.length;i++)
 		{
-			if(object.Equals(playedSongs[i], songnumber))
-				bra=true;
+			if(object.Equals(playedSongs[i], songLine))
+				found=true;
 		}
-		return bra;
+		return found;
 	}
 
 	public IEnumerator GetNewSong() {
@@ -46,7 +46,7 @@ public class MusicPlayer : MonoBehaviour
 		if (songsRequest.error == null)
 			songListText = songsRequest.data;
 		if (songListText != "") {
-			string[] songLines=songListText.Split("\n"[0], System.StringSplitOptions.RemoveEmptyEntries);
+			string[] songLines=songListText.Split('\n', System.StringSplitOptions.RemoveEmptyEntries);
 			// Draws random lines until one is not in playedSongs; this terminates because the list
 			// is cleared once every distinct line has been played.
 			while(played(chosenSong=songLines[Random.Range(0,songLines.Length)]))
@@ -59,7 +59,7 @@ public class MusicPlayer : MonoBehaviour
 				playedSongs.Clear();
 			// Each line must hold at least name, artist and duration in seconds separated by
 			// commas, or the indexing and int.Parse below throw.
-			songParts = chosenSong.Split(","[0]);
+			songParts = chosenSong.Split(',');
 			string fileName= songParts[0].Replace(" ","");
 			song = songParts[0];
 			tempsong = "Playing \n"+songParts[0];
