@@ -82,22 +82,22 @@ public partial class GUIAbout : UnityEngine.MonoBehaviour
 			}
 		}
 		if (Boo.Lang.Runtime.RuntimeServices.ToBool(unlocked) || koins > 0) {
-			UnityEngine.GUI.Box(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 256), (float)checked(UnityEngine.Screen.height / 2 - 190), (float)512, (float)512), this.VideoLogo);
+			UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 256, UnityEngine.Screen.height / 2 - 190, 512, 512), this.VideoLogo);
 			this.VideoLogo.loop = true;
 			this.VideoLogo.Play();
-			textposition = (object)0;
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 155), (float)checked(UnityEngine.Screen.height / 2 - 0), (float)350, (float)50), this.messageString as string);
+			textposition = 0;
+			UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 155, UnityEngine.Screen.height / 2 - 0, 350, 50), this.messageString);
 			if (koins > 0) {
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 40), (float)checked(UnityEngine.Screen.height / 2 - 250), (float)350, (float)50), Boo.Lang.Runtime.RuntimeServices.op_Addition((object)koins, " game coins") as string);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 40, UnityEngine.Screen.height / 2 - 250, 350, 50), koins + " game coins");
 			}
 			theabouttext = "Thank you for supporting our developing efforts.\n\nWrite any comments to info@games.example.\n\n\nFind more games and information at www.games.example.\n\n\nRead the Software License Agreement.\n\n\nKnow how to get product support.\n\n\nCheck what's new in this version.";
 		} else if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXDashboardPlayer && !RegisterWidget) {
-			UnityEngine.GUI.Box(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 256), (float)checked(UnityEngine.Screen.height / 2 - 190), (float)512, (float)512), this.VideoLogo);
+			UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 256, UnityEngine.Screen.height / 2 - 190, 512, 512), this.VideoLogo);
 			this.VideoLogo.loop = true;
 			this.VideoLogo.Play();
-			textposition = (object)10;
+			textposition = 10;
 			theabouttext = "If you enjoy this widget preview, we recommend to download the full game application with more features to explore.\n\nWrite any comments to info@games.example.\n\n\nFind more games and information at www.games.example.\n\n\nRead the Software License Agreement.\n\n\nKnow how to get product support.\n\n\nCheck what's new in this version.";
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 + 90), (float)checked(UnityEngine.Screen.height / 2 + 40), (float)70, (float)20), "Download")) {
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + 90, UnityEngine.Screen.height / 2 + 40, 70, 20), "Download")) {
 				UnityEngine.Application.OpenURL("http://www.games.example/MacJong/downloads/MacOSX/MacJong.zip");
 			}
 		} else {
@@ -154,25 +154,25 @@ public partial class GUIAbout : UnityEngine.MonoBehaviour
 			}
 		}
 		if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXDashboardPlayer && !RegisterWidget) {
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 80), (float)checked(UnityEngine.Screen.height / 2 - 200), (float)250, (float)40), "MacJong Preview", this.TitleText);
+			UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 80, UnityEngine.Screen.height / 2 - 200, 250, 40), "MacJong Preview", this.TitleText);
 		} else {
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 40), (float)checked(UnityEngine.Screen.height / 2 - 210), (float)200, (float)40), "MacJong", this.TitleText);
+			UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 40, UnityEngine.Screen.height / 2 - 210, 200, 40), "MacJong", this.TitleText);
 		}
-		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new object[] { new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 45), (float)checked(UnityEngine.Screen.height / 2 - 180), (float)200, (float)40), Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "Version ", gameversion), this.CustomText }, typeof(UnityEngine.MonoBehaviour));
-		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new object[] { new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 - 155), Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", checked(UnityEngine.Screen.height / 2 + 40), textposition)), (float)240, (float)240), this.theabouttext, this.CustomText }, typeof(UnityEngine.MonoBehaviour));
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 + 90), (float)checked(UnityEngine.Screen.height / 2 + 80), (float)70, (float)20), "Email")) {
+		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new object[] { new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 45, UnityEngine.Screen.height / 2 - 180, 200, 40), Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "Version ", gameversion), this.CustomText }, typeof(UnityEngine.MonoBehaviour));
+		UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new object[] { new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 155, Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityEngine.Screen.height / 2 + 40, textposition)), 240, 240), this.theabouttext, this.CustomText }, typeof(UnityEngine.MonoBehaviour));
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + 90, UnityEngine.Screen.height / 2 + 80, 70, 20), "Email")) {
 			UnityEngine.Application.OpenURL("mailto:info@games.example");
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 + 90), (float)checked(UnityEngine.Screen.height / 2 + 120), (float)70, (float)20), "Website")) {
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + 90, UnityEngine.Screen.height / 2 + 120, 70, 20), "Website")) {
 			UnityEngine.Application.OpenURL("http://www.games.example/");
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 + 90), (float)checked(UnityEngine.Screen.height / 2 + 160), (float)70, (float)20), "SLA")) {
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + 90, UnityEngine.Screen.height / 2 + 160, 70, 20), "SLA")) {
 			UnityEngine.Application.OpenURL("http://www.games.example/License/License.html");
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 + 90), (float)checked(UnityEngine.Screen.height / 2 + 200), (float)70, (float)20), "Support")) {
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + 90, UnityEngine.Screen.height / 2 + 200, 70, 20), "Support")) {
 			UnityEngine.Application.OpenURL("http://www.games.example/Support/index.html");
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(UnityEngine.Screen.width / 2 + 90), (float)checked(UnityEngine.Screen.height / 2 + 240), (float)70, (float)20), "Blog")) {
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + 90, UnityEngine.Screen.height / 2 + 240, 70, 20), "Blog")) {
 			UnityEngine.Application.OpenURL("http://www.games.example/Blog/index.html");
 		}
 	}

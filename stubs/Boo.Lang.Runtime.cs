@@ -89,16 +89,6 @@ namespace Boo.Lang.Runtime
 			return Convert.ToSingle(value);
 		}
 
-		public static string op_Addition(string lhs, string rhs)
-		{
-			return lhs + rhs;
-		}
-
-		public static string op_Addition(object lhs, string rhs)
-		{
-			return lhs + rhs;
-		}
-
 		private static int Index(IList list, object index)
 		{
 			int i = Convert.ToInt32(index);
